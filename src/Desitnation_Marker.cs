@@ -184,6 +184,7 @@ public class Desitnation_Marker : MonoBehaviour
 		}
 		if(col.transform.name.Contains("Level Fail Trigger"))
 		{ 
+			StartCoroutine (delayed_levelFail ());
 		}
 
         if (col.gameObject.tag == "Destination Final")

@@ -83,4 +83,14 @@ public class JobsTests
 		Assert.Equal(1, level.marker.parking_front.fillAmount);
 		Assert.Equal(1, level.buttons.handbrakeInput);
 	}
+
+	[Fact]
+	public void LevelFailTriggerShowsTheFailDialogOneSecondLater()
+	{
+		level.Step("OnTriggerEnter", Level.Trigger("Level Fail Trigger"));
+		Engine.Frame(0.75f);
+		Assert.False(level.gsh.level_fail_panel.activeSelf);
+		Engine.Frame(0.25f);
+		Assert.True(level.gsh.level_fail_panel.activeSelf);
+	}
 }
