@@ -131,6 +131,7 @@ public static class PlayerPrefs
 	public static void SetInt(string key, int value) => ints[key] = value;
 }
 
+// The engine's loop: scenes, frames and coroutines.
 public static class Engine
 {
 	public static List<GameObject> scene = new List<GameObject>();
