@@ -11,7 +11,7 @@ Collision hit = new Collision { collider = level.obstacle };
 foreach (Collider guide in level.guides)
 {
 	level.Step("OnTriggerEnter", guide);
-	Collider next = marker.currentIndex < 4 ? level.guides[marker.currentIndex] : level.bay;
+	Collider next = marker.currentIndex < marker.totalMarkers ? level.guides[marker.currentIndex] : level.bay;
 	Console.WriteLine($"{guide.name} passed: currentIndex {marker.currentIndex}, {next.name} active {next.gameObject.activeSelf}, rear camera {marker.RearCamera.activeSelf}");
 }
 foreach (string message in new[] { "OnCollisionEnter", "OnCollisionEnter", "OnCollisionExit" })
