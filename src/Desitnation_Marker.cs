@@ -196,6 +196,8 @@ public class Desitnation_Marker : MonoBehaviour
         }
     }
 
+    public bool levelCompleted = false;
+
     void OnTriggerStay(Collider coll)
     {
         if (coll.gameObject.tag == "Destination Final" || coll.transform.name.Contains("Destination Final"))
@@ -210,8 +212,9 @@ public class Desitnation_Marker : MonoBehaviour
                 parking_front.fillAmount += 0.2f * Time.deltaTime;
             }
 
-            if (parking_front.fillAmount == 1)
+            if (parking_front.fillAmount == 1 && !levelCompleted)
             {
+                levelCompleted = true;
                 gsh.hide_all_game_play_buttons();
                 handBrakeApply.transform.root.GetComponent<RCC_MobileButtons>().callHB_fromOtherScirpt();
                 StartCoroutine(delayed_levelComplete());

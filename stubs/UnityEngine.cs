@@ -41,7 +41,6 @@ public class GameObject : Object
 
 	public T GetComponent<T>() => components.OfType<T>().FirstOrDefault();
 
-	// Calls the method on each script of the object, private ones included.
 	public void SendMessage(string methodName, object value = null)
 	{
 		foreach (Component component in components)

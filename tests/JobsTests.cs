@@ -18,11 +18,6 @@ public class JobsTests
 		}
 		Assert.True(level.bay.gameObject.activeSelf && level.marker.parkingSymbol.activeSelf);
 		Assert.True(GameObject.Find("Ding Sound").GetComponent<AudioSource>().isPlaying);
-	}
-
-	[Fact]
-	public void Mode5KeepsTheInspectorsMarkerCount()
-	{
 		Assert.Equal(2, new Level(5, 2).marker.totalMarkers);
 	}
 
@@ -82,6 +77,7 @@ public class JobsTests
 		}
 		Assert.Equal(1, level.marker.parking_front.fillAmount);
 		Assert.Equal(1, level.buttons.handbrakeInput);
+		Assert.Empty(Engine.routines);
 	}
 
 	[Fact]
