@@ -46,7 +46,7 @@ public class Desitnation_Marker : MonoBehaviour
 
 	void Awake()
 	{
-		handBrakeApply = GameObject.Find ("HB").gameObject;
+		handBrakeApply = GameObject.Find ("HB");
 
 		// In mode 5, totalMarkers keeps its inspector value.
 		if(Menus_Script_Handler.Mode != 5)

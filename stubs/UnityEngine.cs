@@ -26,8 +26,6 @@ public class GameObject : Object
 		Engine.scene.Add(this);
 	}
 
-	public GameObject gameObject => this;
-
 	public static GameObject Find(string name) => Engine.scene.Find(g => g.name == name && g.activeSelf);
 
 	public void SetActive(bool value) => activeSelf = value;
