@@ -2,7 +2,7 @@ using UnityEngine;
 using Xunit;
 
 // One class, so run in turn: the engine's state is static.
-public class JobsTests
+public class ParkingLevelTests
 {
 	Level level = new Level(1);
 
